@@ -311,7 +311,7 @@ namespace MultiLexConstruction.src
 
                             // The term's own row is added only for its first sense; other senses
                             // are defined by their synonyms' translations.
-                            if (final != termpos || smi.senseNumbers[idx].Contains("#1"))
+                            if (final != termpos || smi.senseNumbers[idx].EndsWith("#1"))
                              {
                                 // Merges rows by summing the weights of shared target terms.
                                 smi.senseVectors[idx] = smi.senseVectors[idx].Concat(src2trgCoMatrix[final])

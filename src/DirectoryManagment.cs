@@ -5,15 +5,15 @@ namespace MultiLexConstruction.src
     public static class DirectoryManagment
     {
         /// <summary>
-        /// Windows-style separator; every directory getter ends with it so file names can be
+        /// The platform's separator; every directory getter ends with it so file names can be
         /// appended directly.
         /// </summary>
-        public static string dir = @"\";
+        public static string dir = System.IO.Path.DirectorySeparatorChar.ToString();
         /// <summary>
         /// Relative to the working directory, which is assumed to be two levels below the project
         /// root.
         /// </summary>
-        public static string dataDir = @"..\..\data\";
+        public static string dataDir = ".." + dir + ".." + dir + "data" + dir;
 
         public static string systemOutputDirectory
         {
