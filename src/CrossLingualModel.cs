@@ -275,12 +275,12 @@ namespace MultiLexConstruction.src
             string[] termPosParts;
             if (this.withPosTag)
             {
-                // Keys carry "term:pos" only with POS tags; the second part is read next.
+                // Keys carry "term:pos" only with POS tags; without them "all" parts of speech are read.
                 termPosParts = termpos.Split(':');
             }
             else
             {
-                termPosParts = new string[] { termpos };
+                termPosParts = new string[] { termpos, "all" };
             }
             List<Synset> subjectiveSynsets = swn.getSubjectiveSynsets(termPosParts[0], termPosParts[1]);
             if (subjectiveSynsets.Count > 0)

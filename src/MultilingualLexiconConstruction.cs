@@ -94,8 +94,7 @@ namespace MultiLexConstruction.src
                 indexFile.fileIndexing(srcLanguageId == "en");
                 CrossLingualModel clWSD = new CrossLingualModel(indexFile.srcIndexedSections, indexFile.trgIndexedSections, srcLanguageId);
                 SentimentLexicon gen_lexicon = clWSD.generateTargetLexicon();
-                // The output name is fixed to en-de regardless of the language pair.
-                File.WriteAllLines(DirectoryManagment.systemGeneratedDirectory + "en-de-sentiment-avg.lex", gen_lexicon.getLexiconAsWordBased(0));
+                File.WriteAllLines(DirectoryManagment.systemGeneratedDirectory + srcLanguageId + "-" + trgLanguageId + "-sentiment-avg.lex", gen_lexicon.getLexiconAsWordBased(0));
             }
 
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 
 namespace MultiLexConstruction.src
@@ -56,7 +57,7 @@ namespace MultiLexConstruction.src
 
         /// <summary>
         /// Each line must have a term and a numeric score separated by whitespace; a duplicate
-        /// term, short line or unparsable number throws. double.Parse uses the current culture.
+        /// term, short line or unparsable number throws. Scores are read with a dot as the decimal separator.
         /// </summary>
         public static Dictionary<string, double> getSrcSentimentLexicon(string langId)
         {
@@ -70,7 +71,7 @@ namespace MultiLexConstruction.src
                 foreach (var item in subjsVocab)
                 {
                     string[] termLevel = item.Split();
-                    srcSubjsVocab.Add(termLevel[0], double.Parse(termLevel[1]));
+                    srcSubjsVocab.Add(termLevel[0], double.Parse(termLevel[1], CultureInfo.InvariantCulture));
                 }
             }
             else

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace MultiLexConstruction.src
@@ -43,14 +44,14 @@ namespace MultiLexConstruction.src
         foreach (var lexEntry in this.Lexicon)
         {
           var val = lexEntry.subPolarities.Average();
-          trgLexiconAsWordBased.Add(lexEntry.trgTerm + " " + val.ToString());
+          trgLexiconAsWordBased.Add(lexEntry.trgTerm + " " + val.ToString(CultureInfo.InvariantCulture));
         }
       }
       else if (mode == 1)
       {
         foreach (var lexEntry in this.Lexicon)
         {
-          trgLexiconAsWordBased.Add(lexEntry.trgTerm + " " + lexEntry.subPolarities.Sum().ToString());
+          trgLexiconAsWordBased.Add(lexEntry.trgTerm + " " + lexEntry.subPolarities.Sum().ToString(CultureInfo.InvariantCulture));
         }
       }
       else if (mode == 2) // To calcuate score based on pos-neg counter 
@@ -63,15 +64,15 @@ namespace MultiLexConstruction.src
           float neg = (float)lexEntry.subPolarities.Where(x => x < 0).Count() / len;
           if (pos > neg)
           {
-            trgLexiconAsWordBased.Add(lexEntry.trgTerm + " " + pos.ToString());
+            trgLexiconAsWordBased.Add(lexEntry.trgTerm + " " + pos.ToString(CultureInfo.InvariantCulture));
           }
           else if (pos < neg)
           {
-            trgLexiconAsWordBased.Add(lexEntry.trgTerm + " -" + neg.ToString());
+            trgLexiconAsWordBased.Add(lexEntry.trgTerm + " -" + neg.ToString(CultureInfo.InvariantCulture));
           }
           else
           {
-            trgLexiconAsWordBased.Add(lexEntry.trgTerm + " " + lexEntry.subPolarities.Average().ToString());
+            trgLexiconAsWordBased.Add(lexEntry.trgTerm + " " + lexEntry.subPolarities.Average().ToString(CultureInfo.InvariantCulture));
           }
         }
 
@@ -86,7 +87,7 @@ namespace MultiLexConstruction.src
           
 
 
-          trgLexiconAsWordBased.Add(lexEntry.trgTerm + " " + (pos - neg).ToString()); 
+          trgLexiconAsWordBased.Add(lexEntry.trgTerm + " " + (pos - neg).ToString(CultureInfo.InvariantCulture)); 
         }
       }
       return trgLexiconAsWordBased;

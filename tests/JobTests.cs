@@ -1,3 +1,5 @@
+using MultiLexConstruction.src;
+using System.Globalization;
 using System.IO;
 using Xunit;
 
@@ -46,6 +48,19 @@ namespace MultiLexConstruction.Tests
             Assert.DoesNotContain("The indexing of source file (en) was started...", output);
             Assert.Equal(new[] { "fena -0.625" }, lexicon("tr", "avg"));
             Assert.Equal(new[] { "fena -0.625" }, lexicon("tr", "sum"));
+
+            // Without POS tags, and on a machine whose decimal separator is a comma.
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                new MultilingualLexiconConstruction("en", "tr").createSenseBasedLexiconFromEn(false, 10);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+            Assert.Equal(new[] { "fena -0.625" }, lexicon("tr", "avg"));
         }
 
         [Theory]

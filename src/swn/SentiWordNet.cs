@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -24,7 +25,7 @@ namespace MultiLexConstruction.src.swn
                 if (!s.StartsWith("#") && s.Trim().Length > 1)
                 {
                     string[] parts = s.Split(new char[] { '\t' }, StringSplitOptions.RemoveEmptyEntries);
-                    swnLex.Add(new Synset(parts[0], parts[1], double.Parse(parts[2]), double.Parse(parts[3]), parts[4], parts[5]));
+                    swnLex.Add(new Synset(parts[0], parts[1], double.Parse(parts[2], CultureInfo.InvariantCulture), double.Parse(parts[3], CultureInfo.InvariantCulture), parts[4], parts[5]));
                 }
             }
 
@@ -94,13 +95,13 @@ namespace MultiLexConstruction.src.swn
             // Senses are ordered by the sense number of the term; SingleOrDefault throws if the
             // term occurs twice in one synset.
             return results
-           .OrderBy(x => x.synsetTerms.Where(t => t.Item1 == term).Select(k => k.Item2).SingleOrDefault()).ToList();
+           .OrderBy(x => x.synsetTerms.Where(t => t.Item1 == term.Replace(' ', '_')).Select(k => k.Item2).SingleOrDefault()).ToList();
         }
 
         public List<Synset> getSubjectiveSynsets(string term, string pos)
         {
             return swnSubjectiveSynsets
-            .Where(s => s.pos == pos && s.synsetTerms
+            .Where(s => (pos == "all" || s.pos == pos) && s.synsetTerms
             .Select(x => x.Item1).Contains(term))
             .ToList()
             .OrderBy(x => x.synsetTerms.Where(t => t.Item1 == term).Select(k => k.Item2).SingleOrDefault()).ToList();
