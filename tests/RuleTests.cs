@@ -1,6 +1,7 @@
 using MultiLexConstruction.src;
 using MultiLexConstruction.src.swn;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Xunit;
@@ -32,9 +33,9 @@ namespace MultiLexConstruction.Tests
             var lines = lexicon.getLexiconAsWordBased(mode).Select(line => line.Split(' ')).ToList();
 
             Assert.Equal(new[] { "iyi", "kötü", "eşit" }, lines.Select(parts => parts[0]));
-            Assert.Equal(mostlyPositive, double.Parse(lines[0][1]), 4);
-            Assert.Equal(mostlyNegative, double.Parse(lines[1][1]), 4);
-            Assert.Equal(tie, double.Parse(lines[2][1]), 4);
+            Assert.Equal(mostlyPositive, double.Parse(lines[0][1], CultureInfo.InvariantCulture), 4);
+            Assert.Equal(mostlyNegative, double.Parse(lines[1][1], CultureInfo.InvariantCulture), 4);
+            Assert.Equal(tie, double.Parse(lines[2][1], CultureInfo.InvariantCulture), 4);
         }
     }
 
