@@ -196,7 +196,7 @@ namespace MultiLexConstruction.src
                 }
             }
 
-            var pairedGroups = src2TrgPairs.GroupBy(t => t.Item2).Select(g => new h<string, string[]>(g.Key, g.Select(x => x.Item1).ToArray())).ToList();
+            var pairedGroups = src2TrgPairs.GroupBy(t => t.Item2).Select(g => new TargetTermGroup<string, string[]>(g.Key, g.Select(x => x.Item1).ToArray())).ToList();
 
             SentimentLexicon trgSentimentLexicon = new SentimentLexicon();
 
