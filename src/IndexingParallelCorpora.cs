@@ -168,7 +168,7 @@ namespace MultiLexConstruction.src
       {
         // Near the end of the sentence the window shrinks to the lemmas left. With 5 lemmas, i=3
         // gives limit 2 and i=4 gives limit 1.
-        var limit = (i <= tokens.Length - MINTOKENLENG) ? GRAM : (tokens.Length - i);
+        var limit = (i <= tokens.Length - GRAM) ? GRAM : (tokens.Length - i);
         
         for (int n = limit; n > 0; n--)
         {
