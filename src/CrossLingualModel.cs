@@ -50,7 +50,7 @@ namespace MultiLexConstruction.src
         public SentimentLexicon generateTargetLexicon()
         {
             createCoMatrix();
-            return sentimentMatching(); ;
+            return sentimentMatching();
         }
 
         public SentimentLexicon generateSenseBasedTargetLexicon()
@@ -158,11 +158,8 @@ namespace MultiLexConstruction.src
             {
                 foreach (string trgTerm in coMatrix[srcTerm].Keys.ToArray())
                 {
-                    {
-                        double trgTermWeight = coMatrix[srcTerm][trgTerm];
-                        // Example: count 3 and entropy value 0.5 gives log2(4) * 0.5 = 1.0.
-                        coMatrix[srcTerm][trgTerm] = Math.Log(trgTermWeight + 1, 2) * entropyVal[trgTerm];
-                    }
+                    // Example: count 3 and entropy value 0.5 gives log2(4) * 0.5 = 1.0.
+                    coMatrix[srcTerm][trgTerm] = Math.Log(coMatrix[srcTerm][trgTerm] + 1, 2) * entropyVal[trgTerm];
                 }
             }
 

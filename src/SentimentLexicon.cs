@@ -43,8 +43,7 @@ namespace MultiLexConstruction.src
       {
         foreach (var lexEntry in this.Lexicon)
         {
-          var val = lexEntry.subPolarities.Average();
-          trgLexiconAsWordBased.Add(lexEntry.trgTerm + " " + val.ToString(CultureInfo.InvariantCulture));
+          trgLexiconAsWordBased.Add(lexEntry.trgTerm + " " + lexEntry.subPolarities.Average().ToString(CultureInfo.InvariantCulture));
         }
       }
       else if (mode == 1)

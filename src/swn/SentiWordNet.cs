@@ -79,7 +79,7 @@ namespace MultiLexConstruction.src.swn
             {
                 // Underscores stand for spaces in multi-word entries, so the query is rewritten
                 // here but not in the explicit part of speech branch.
-                var lookupPOS = (from s in swnLex.Where(s => s.synsetTerms.Select(x => x.Item1).Contains(term.Replace(' ', '_'))).ToList()
+                var lookupPOS = (from s in swnLex.Where(s => s.synsetTerms.Select(x => x.Item1).Contains(term.Replace(' ', '_')))
                                  group s by s.pos into g
                                  select new { pos = g.Key, count = g.Count(), syns = g }).OrderByDescending(x => x.count).ToList();
                 if (lookupPOS.Count > 0)
@@ -103,7 +103,6 @@ namespace MultiLexConstruction.src.swn
             return swnSubjectiveSynsets
             .Where(s => (pos == "all" || s.pos == pos) && s.synsetTerms
             .Select(x => x.Item1).Contains(term))
-            .ToList()
             .OrderBy(x => x.synsetTerms.Where(t => t.Item1 == term).Select(k => k.Item2).SingleOrDefault()).ToList();
 
         }
@@ -137,7 +136,7 @@ namespace MultiLexConstruction.src.swn
         {
             List<string> terms;
             if (isSubjective)
-                terms = swnLex.Where(x => x.posScore > 0 || x.negScore > 0).ToList().SelectMany(x => x.synsetTerms.Select(y => y.Item1)).Distinct().ToList();
+                terms = swnLex.Where(x => x.posScore > 0 || x.negScore > 0).SelectMany(x => x.synsetTerms.Select(y => y.Item1)).Distinct().ToList();
             else
                 terms = swnLex.SelectMany(x => x.synsetTerms.Select(y => y.Item1)).Distinct().ToList();
             // Hyphenated terms, terms with more n-gram parts than the gram argument, single
@@ -156,19 +155,19 @@ namespace MultiLexConstruction.src.swn
             // Only terms containing an underscore, that is multi-word expressions, are collected,
             // with one part of speech entry per synset they occur in.
             foreach (var X in swnLex.Select(x => new { id = x.id, pos = x.pos, termList = (x.synsetTerms.Where(y => y.Item1.IndexOf('_') > -1).Select(k => k.Item1).ToList()) })
-                .ToList().Where(x => x.termList.Count() > 0).ToList())
+                .Where(x => x.termList.Count() > 0))
                 foreach (var term in X.termList)
                     if (!termDic.ContainsKey(term))
                     {
-                        List<string> posList = new List<string>(); ;
+                        List<string> posList = new List<string>();
                         posList.Add(X.pos);
                         termDic.Add(term, posList);
                     }
                     else termDic[term].Add(X.pos);
 
             // For example, a term seen as n, n, v gives the groups n:2 and v:1, and n is chosen.
-            var TermPosGroups = termDic.Where(x => x.Key.Split(new char[] { '_' }).Count() <= maxgram).ToList()
-                .Select(x => new { term = x.Key, posList = x.Value.Select(y => y).GroupBy(y => y).Select(k => new { pos = k.Key, count = k.Count() }).ToList() })
+            var TermPosGroups = termDic.Where(x => x.Key.Split(new char[] { '_' }).Count() <= maxgram)
+                .Select(x => new { term = x.Key, posList = x.Value.GroupBy(y => y).Select(k => new { pos = k.Key, count = k.Count() }) })
                 .Select(x => new { term = x.term, posList = x.posList.OrderByDescending(y => y.count).ToList() }).ToList();
 
             foreach (var item in TermPosGroups)

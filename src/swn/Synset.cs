@@ -25,12 +25,11 @@ namespace MultiLexConstruction.src.swn
         List<Tuple<string, int>> split2termSense(string synsetTerms)
         {
             List<Tuple<string, int>> terms = new List<Tuple<string, int>>();
-            string[] pts = new string[2];
             // Split with no arguments breaks on whitespace, so every entry must look like
             // word#number, or parsing throws.
             foreach(string term in synsetTerms.Split())
             {
-                pts = term.Split(new char[] { '#' }, StringSplitOptions.RemoveEmptyEntries);
+                string[] pts = term.Split(new char[] { '#' }, StringSplitOptions.RemoveEmptyEntries);
                 // The number after "#" is the sense number that lookups sort by.
                 terms.Add(new Tuple<string, int>(pts[0], int.Parse(pts[1])));
             }
