@@ -22,9 +22,9 @@ namespace MultiLexConstruction.src
         /// <summary>
         /// Only the language id is set here; the co-matrix fields stay unset for this constructor.
         /// </summary>
-        public CrossLingualModel(List<Sentence> srcSubtitles, List<Sentence> trgSubtitles, string trgId)
+        public CrossLingualModel(List<Sentence> srcSubtitles, List<Sentence> trgSubtitles, string srcId)
         {
-            srcLanguageId = trgId;
+            srcLanguageId = srcId;
         }
 
         public CrossLingualModel(string srcId, string trgId, bool withPos, int k = 10)

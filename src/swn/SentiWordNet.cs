@@ -149,7 +149,7 @@ namespace MultiLexConstruction.src.swn
         }
         public Dictionary<string, string> getSwnMultiWords(int maxgram)
         {
-            Dictionary<string, string> SenitWordNetDic = new Dictionary<string, string>();
+            Dictionary<string, string> swnMultiWordPosTags = new Dictionary<string, string>();
             Dictionary<string, List<string>> termDic = new Dictionary<string, List<string>>();
 
             // Only terms containing an underscore, that is multi-word expressions, are collected,
@@ -181,10 +181,10 @@ namespace MultiLexConstruction.src.swn
                     pos = "v";
                 else
                     pos = item.posList[0].pos;
-                SenitWordNetDic.Add(item.term, pos);
+                swnMultiWordPosTags.Add(item.term, pos);
             }
 
-            return SenitWordNetDic;
+            return swnMultiWordPosTags;
 
         }
     }
